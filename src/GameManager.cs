@@ -450,11 +450,13 @@ public class GameManager : MonoBehaviour
             // weaker replay never lowers them.
             if(_lvl.Stars < scoreStars)
             {
+                _lvl.Stars = scoreStars;
                 PlayerPrefs.SetInt(_lvl.seasonNumber.ToString() + _lvl.levelNumber.ToString() +"stars", scoreStars);
             }
 
             if (_lvl.HighScore < score)
             {
+                _lvl.HighScore = score;
                 PlayerPrefs.SetInt(_lvl.seasonNumber.ToString() + _lvl.levelNumber.ToString() + "highscore", score);
             }
 
@@ -466,6 +468,10 @@ public class GameManager : MonoBehaviour
                 gameOverNextButton.SetActive(true);
                 PlayerPrefs.SetInt(_lvl.seasonNumber.ToString() + (_lvl.levelNumber + 1).ToString() + "lock" , 1);
 
+            }
+            else
+            {
+                gameOverNextButton.SetActive(false);
             }
 
         }
@@ -481,9 +487,9 @@ public class GameManager : MonoBehaviour
             // didn't complete the level
         }
 
-        // Adds to playerCoins as last read from PlayerPrefs, so the in-memory coin field is not
-        // updated here. A fail adds 0.
-        PlayerPrefs.SetInt("Coins", playerCoins + perFixReward);
+        // Adds to the saved balance, so coins spent or gained since the menu was shown count. A
+        // fail adds 0.
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 300) + perFixReward);
         GameOverRewardText.text = perFixReward.ToString();
     }
 

@@ -393,6 +393,10 @@ public class SoundManager : MonoBehaviour
 
     void timeScaleCallBacl(float value)
     {
+        for (int i = 0; i < ambience.Length; i++)
+        {
+            ambience[i].volume = value;
+        }
     }
 
     /// <summary>
@@ -440,7 +444,7 @@ public class SoundManager : MonoBehaviour
     {
         playerCoins = PlayerPrefs.GetInt("Coins", 300);
         PlayerPrefs.SetInt("Coins", playerCoins + 1000);
-        _GM.coinsMainMenu.text = playerCoins.ToString();
+        _GM.coinsMainMenu.text = (playerCoins + 1000).ToString();
     }
 
     /// <summary>

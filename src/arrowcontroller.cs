@@ -11,21 +11,21 @@ public class arrowcontroller : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Reads "arrowcloth" every frame. A missing key reads as 0, which shows arrow 0. Values 1
+        // Reads "PlayerArrow" every frame. A missing key reads as 0, which shows arrow 0. Values 1
         // and 2 show arrows 1 and 2.
-        if (PlayerPrefs.GetInt("arrowcloth")== 0)
+        if (PlayerPrefs.GetInt("PlayerArrow")== 0)
         {
             arrows[0].SetActive(true);
             arrows[1].SetActive(false);
         }
-        else if (PlayerPrefs.GetInt("arrowcloth") == 1)
+        else if (PlayerPrefs.GetInt("PlayerArrow") == 1)
         {
             arrows[1].SetActive(true);
             arrows[2].SetActive(false);
             arrows[0].SetActive(false);
 
         }
-	    if (PlayerPrefs.GetInt("arrowcloth") == 2)
+	    if (PlayerPrefs.GetInt("PlayerArrow") == 2)
 	    {
 	        arrows[2].SetActive(true);
             arrows[0].SetActive(false);

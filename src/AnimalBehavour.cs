@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Only the type of GameManager._animal; nothing calls it.
+public class AnimalBehavour : MonoBehaviour {
+}
