@@ -1,5 +1,4 @@
 // The player's part: loads scene 0, runs frames, reads commands and prints the screen.
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -25,6 +24,11 @@ public static class Program
         return b != null && b.enabled && b.interactable ? b : null;
     }
 
+    static void Say(object found, string message)
+    {
+        System.Console.Write(found == null ? message + "\n" : "");
+    }
+
     public static bool Execute(string line)
     {
         string[] a = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
@@ -38,7 +42,7 @@ public static class Program
             if (c == "click" && a.Length > 1)
             {
                 Button b = EngineHost.Objects.Where(o => o.name == a[1]).Select(Clickable).FirstOrDefault(x => x != null);
-                System.Console.Write(b == null ? "no button to click: " + a[1] + "\n" : "");
+                Say(b, "no button to click: " + a[1]);
                 b?.onClick.Invoke();
             }
             else if (c == "key" && a.Length > 1)
@@ -51,7 +55,9 @@ public static class Program
             }
             else if (c == "send" && a.Length > 2)
             {
-                GameObject.Find(a[1]).SendMessage(a[2], a.Length > 3 ? a[3] : null);
+                GameObject o = GameObject.Find(a[1]);
+                Say(o, "no active object: " + a[1]);
+                o?.SendMessage(a[2], a.Length > 3 ? a[3] : null);
             }
             else if (c == "wait" && a.Length > 1)
             {
@@ -73,19 +79,14 @@ public static class Program
     public static string ScreenText()
     {
         string s = "";
-        List<string> buttons = new List<string>();
         foreach (GameObject o in EngineHost.Objects.Where(o => o.activeInHierarchy))
         {
             Text t = o.GetComponent<Text>();
             Image i = o.GetComponent<Image>();
             s += t != null && t.enabled && !string.IsNullOrEmpty(t.text) ? o.name + ": " + t.text + "\n" : "";
             s += i != null && i.enabled && i.sprite != null ? o.name + ": " + i.sprite.name + "\n" : "";
-            if (Clickable(o) != null && !buttons.Contains(o.name))
-            {
-                buttons.Add(o.name);
-            }
         }
-        return s + "buttons: " + string.Join(", ", buttons);
+        return s + "buttons: " + string.Join(", ", EngineHost.Objects.Where(o => Clickable(o) != null).Select(o => o.name).Distinct());
     }
 
     public static void Main()

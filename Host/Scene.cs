@@ -177,8 +177,8 @@ public static class Scene
                 l.transform.position = new Vector3(15, 1.8f, 0);
                 l.seasonNumber = s;
                 l.TargetObjects = s < 2 ? board : wheel;
-                l.NumberOfArrows = n == 1 ? 2 : 3 + n / 5;
-                l.TargetScore = 100 + 20 * (n - 1);
+                l.NumberOfArrows = 2 + n / 10;
+                l.TargetScore = 100 + 10 * (n - 1);
                 l.BullsEyeRequired = 1 + n / 10;
                 l.DontMissRequired = 1;
                 l.cashReward = n == 1 ? 150 : 150 + 10 * n;
@@ -315,8 +315,7 @@ public static class Scene
         gm.GameOverBullseyeRequiredImage = Img("BullseyeStar", passed, "starOff");
         gm.GameOverDontMissRequiredImage = Img("DontMissStar", passed, "starOff");
         gm.StarOffOnSprites = new Sprite[] { Spr("starOff"), Spr("starOn") };
-        // Next hides itself too, so a later last level shows none
-        gm.gameOverNextButton = Btn("Next", passed, () => { hideOver(); gm.gameOverNextButton.SetActive(false); gm.nextLevelLoad(); }, false).gameObject;
+        gm.gameOverNextButton = Btn("Next", passed, () => { hideOver(); gm.nextLevelLoad(); }, false).gameObject;
         Transform failed = Obj("Failed", over, false).transform;
         gm.GameOverFailedScore = Txt("FailedScore", failed);
         gm.GameOverScreens = new GameObject[] { over.gameObject, passed.gameObject, failed.gameObject };
