@@ -153,7 +153,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Escape, Space, Z
+        None, Escape, Z
     }
 
     public static class Input

@@ -28,9 +28,7 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
         internal static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
@@ -67,14 +65,6 @@ namespace UnityEngine
             AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
-        public Vector3 eulerAngles => new Vector3(
-            Deg(M.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1))),
-            Deg(M.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
-            Deg(M.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
-
-        static float Deg(float r) => (r * Mathf.Rad2Deg + 360f) % 360f;
-
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
             Vector3 f = forward.normalized, r = Vector3.Cross(up, f).normalized;
@@ -105,14 +95,9 @@ namespace UnityEngine
     {
         public const float PI = M.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
         public static float Sin(float f) => M.Sin(f);
-        public static float Cos(float f) => M.Cos(f);
-        public static float Abs(float f) => M.Abs(f);
-        public static float Min(float a, float b) => M.Min(a, b);
         public static float Max(float a, float b) => M.Max(a, b);
         public static float Pow(float f, float p) => M.Pow(f, p);
-        public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-        public static float Clamp01(float v) => Clamp(v, 0, 1);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
     }
 
     public struct Rect
@@ -126,7 +111,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color red => new Color(1, 0, 0);
-        public static Color white => new Color(1, 1, 1);
     }
 
     public static class Screen
