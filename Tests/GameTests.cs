@@ -160,7 +160,8 @@ public class GameTests
         Assert.Equal(1, GM.missedArrows);
         Assert.Equal("0/100", Text("Score"));
         Assert.Single(GameObject.FindGameObjectsWithTag("Arrow"));
-        Do("drag 10 0", "key Z", "wait 3");
+        // 3.5 s after release: the 3 s flight is over and, with no 1 s ramp, time runs at once.
+        Do("drag 10 0", "key Z", "wait 1.5");
         Assert.Equal(2, GM.missedArrows);
         Assert.Equal("Missed!", Text("AddOrMiss"));
         Assert.Equal(1f, Time.timeScale);
