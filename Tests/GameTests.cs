@@ -55,7 +55,7 @@ public class GameTests
 
     static void Shoot(float dx = 0, float dy = 0)
     {
-        Do("drag " + dx + " " + dy, "key Z", "wait 4");
+        Do(System.FormattableString.Invariant($"drag {dx} {dy}"), "key Z", "wait 4");
     }
 
     static LevelButton LevelButton(string name) =>

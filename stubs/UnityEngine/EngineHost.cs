@@ -20,10 +20,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            objects.Clear();
-            behaviours.Clear();
-            invokes.Clear();
-            destroys.Clear();
+            Clear();
             time = 0;
             Time.timeScale = 1;
             Input.Clear();
@@ -44,11 +41,7 @@ namespace UnityEngine
         // Destroys every object and builds the scene; its behaviours wake once its code is done, then start.
         public static void LoadScene(int index)
         {
-            foreach (GameObject go in objects.ToList()) Kill(go);
-            objects.Clear();
-            behaviours.Clear();
-            invokes.Clear();
-            destroys.Clear();
+            Clear();
             building = true;
             try
             {
@@ -58,14 +51,19 @@ namespace UnityEngine
             {
                 building = false;
             }
-            foreach (GameObject go in objects.ToList())
+            foreach (GameObject go in objects.Where(o => o.activeInHierarchy).ToList())
             {
-                foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList())
-                {
-                    if (go.activeInHierarchy && !m.awoken) m.Wake();
-                }
+                foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList()) m.Wake();
             }
             StartAll();
+        }
+
+        // Destroys every object (their behaviours go with them) and drops pending calls.
+        static void Clear()
+        {
+            foreach (GameObject go in objects.ToList()) Kill(go);
+            invokes.Clear();
+            destroys.Clear();
         }
 
         public static void Run(float seconds)
