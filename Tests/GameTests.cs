@@ -166,6 +166,11 @@ public class GameTests
         Assert.Equal("Missed!", Text("AddOrMiss"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Single(GameObject.FindGameObjectsWithTag("Arrow"));
+        // An object with none of the game's tags counts as a miss too.
+        new GameObject("Rock").AddComponent<BoxCollider>().transform.position = new Vector3(10, 1.8f, 0);
+        Do("click Restart", "wait 1", "key Z", "wait 1.5");
+        Assert.Equal(1, GM.missedArrows);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -293,6 +298,13 @@ public class GameTests
         Do("click OK", "click Season1", "click 1", "click Play");
         Assert.Equal(new[] { false, true, false }, GM._PB.ArrowsInLeftHand.Select(a => a.activeSelf));
         Assert.Equal(new[] { false, true, false }, GM._PB.ArrowsToShow.Select(a => a.activeSelf));
+        // A stored choice that changes in play leaves one arrow shown.
+        PlayerPrefs.SetInt("PlayerArrow", 2);
+        Do("wait 0");
+        Assert.Equal(new[] { false, false, true }, GM._PB.ArrowsInLeftHand.Select(a => a.activeSelf));
+        PlayerPrefs.SetInt("PlayerArrow", 0);
+        Do("wait 0");
+        Assert.Equal(new[] { true, false, false }, GM._PB.ArrowsInLeftHand.Select(a => a.activeSelf));
     }
 
     [Fact]
@@ -333,7 +345,7 @@ public class GameTests
     {
         HitableObjects h = new GameObject("wheel").AddComponent<HitableObjects>();
         float[] distances = { 0.7f, 0.6f, 0.55f, 0.45f, 0.4f, 0.35f, 0.3f, 0.2f, 0.17f, 0.1f, 0.5f, 0.15f, 0.63f };
-        int[] scores = { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 10, 10, 10 };
+        int[] scores = { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 10, 10, 20 };
         Assert.Equal(scores, distances.Select(h.calculateScore));
     }
 }

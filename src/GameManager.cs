@@ -176,8 +176,8 @@ public class GameManager : MonoBehaviour
 
 
         // Deferred by one second so star text and level buttons refresh after the missions exist.
-        // starsPlayerHas is not read from PlayerPrefs before this call, so it holds whatever value
-        // it had, 0 on a fresh start.
+        // starsPlayerHas is not read from PlayerPrefs: each level's Start adds its saved stars to
+        // it, so the saved total is rebuilt from the levels.
         Invoke("starsUpdateXX", 1f);
     }
 
@@ -483,6 +483,7 @@ public class GameManager : MonoBehaviour
             GameOverScreens[0].SetActive(true);
             GameOverScreens[2].SetActive(true);
             GameOverScreens[1].SetActive(false);
+            gameOverNextButton.SetActive(false);
             GameOverFailedScore.text = "Your Score:          " + score.ToString() + "\n Target Score:        " + _lvl.TargetScore.ToString();
             // didn't complete the level
         }

@@ -46,7 +46,7 @@ public class HitableObjects : MonoBehaviour {
     /// </summary>
     public int calculateScore(float distance)
     {
-        if (distance > .625f)
+        if (distance > .65f)
         {
             return 10;
         }

@@ -176,10 +176,11 @@ public class PlayerBehavour : MonoBehaviour {
             _SM.PlayArrowHitWood();
             _GM.MissNotifier();
         }
-        else if (hit.transform.tag == "MissTrigger")
+        else
         {
             _GM.MissNotifier();
-            // Resets at once and removes the arrow, with no slow-motion ramp.
+            // MissTrigger, or any other tag: resets at once and removes the arrow, with no
+            // slow-motion ramp.
             ResetView();
             Destroy(throwArrow);
         }

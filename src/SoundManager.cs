@@ -410,7 +410,7 @@ public class SoundManager : MonoBehaviour
 
     /// <summary>
     /// shopID 1 shows arrow 0, 2 shows bow 0, and 0 hides both. Any ID resets both selections to
-    /// item 0.
+    /// item 0 and both shops to Select.
     /// </summary>
     public void openShop(int shopID)
     {
@@ -432,6 +432,11 @@ public class SoundManager : MonoBehaviour
 
         selectedArrow = 0;
         selectedBow = 0;
+        // Item 0 needs no purchase, so both shops open on Select.
+        BuyOrSelectArrowButtons[0].SetActive(false);
+        BuyOrSelectArrowButtons[1].SetActive(true);
+        BuyOrSellBowButtons[0].SetActive(false);
+        BuyOrSellBowButtons[1].SetActive(true);
     }
 
     public void updateCoins()

@@ -17,6 +17,7 @@ public class arrowcontroller : MonoBehaviour {
         {
             arrows[0].SetActive(true);
             arrows[1].SetActive(false);
+            arrows[2].SetActive(false);
         }
         else if (PlayerPrefs.GetInt("PlayerArrow") == 1)
         {
@@ -29,6 +30,7 @@ public class arrowcontroller : MonoBehaviour {
 	    {
 	        arrows[2].SetActive(true);
             arrows[0].SetActive(false);
+            arrows[1].SetActive(false);
 
         }
 
