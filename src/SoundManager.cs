@@ -433,10 +433,8 @@ public class SoundManager : MonoBehaviour
         selectedArrow = 0;
         selectedBow = 0;
         // Item 0 needs no purchase, so both shops open on Select.
-        BuyOrSelectArrowButtons[0].SetActive(false);
-        BuyOrSelectArrowButtons[1].SetActive(true);
-        BuyOrSellBowButtons[0].SetActive(false);
-        BuyOrSellBowButtons[1].SetActive(true);
+        disableObject(BuyOrSelectArrowButtons, 1);
+        disableObject(BuyOrSellBowButtons, 1);
     }
 
     public void updateCoins()
