@@ -116,7 +116,7 @@ public class PlayerBehavour : MonoBehaviour {
 
         thisAnimator.Play("Recoil");
 
-        throwArrow = Instantiate(leftHandArrow.gameObject, leftHandArrow.position, leftHandArrow.rotation) as GameObject;
+        throwArrow = Instantiate(leftHandArrow.gameObject, leftHandArrow.position, leftHandArrow.rotation);
 
         throwArrow.tag = "Arrow";
 
@@ -128,7 +128,7 @@ public class PlayerBehavour : MonoBehaviour {
         _SM.PlaySlowMotionEffect();
         // Time.timeScale becomes .001 below, so without ignoretimescale this 3 s flight would last
         // about 3000 s; completion calls resetTimeScale.
-        iTween.MoveTo(throwArrow, iTween.Hash("position", new Vector3(hit.point.x, hit.point.y, hit.point.z), "time", 3f,
+        iTween.MoveTo(throwArrow, iTween.Hash("position", hit.point, "time", 3f,
             "easetype", iTween.EaseType.easeInQuint, "oncomplete", "resetTimeScale", "oncompletetarget", gameObject, "ignoretimescale", true));
 
 

@@ -47,7 +47,7 @@ public class level : MonoBehaviour {
         _GM.dontMiss = DontMissRequired;
 
      // Spawns the targets at this level's position, using the prefab's own rotation.
-     GameObject a=(GameObject)Instantiate(TargetObjects, transform.position, TargetObjects.transform.rotation);
+     Instantiate(TargetObjects, transform.position, TargetObjects.transform.rotation);
        
     }
 }

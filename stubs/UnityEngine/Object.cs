@@ -18,8 +18,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation);
-
         // Copies the whole hierarchy, then points every field that referred into the original at its copy.
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
