@@ -239,11 +239,11 @@ public class SoundManager : MonoBehaviour
         {
             // Coins default to 300 when no balance is saved. Every balance read in this class uses
             // the same default.
-            int c = PlayerPrefs.GetInt("Coins", 300);
+            int coins = PlayerPrefs.GetInt("Coins", 300);
             // An equal balance is enough: 7500 coins buys character 1 and leaves 0.
-            if (c >= currentPlayer * 7500)
+            if (coins >= currentPlayer * 7500)
             {
-                PlayerPrefs.SetInt("Coins", c - (currentPlayer * 7500));
+                PlayerPrefs.SetInt("Coins", coins - (currentPlayer * 7500));
                 PlayerPrefs.SetInt("selectedPlayer", currentPlayer);
                 PlayerPrefs.SetInt("player" + currentPlayer, 1);
                 popup.SetActive(true);
@@ -539,9 +539,9 @@ public class SoundManager : MonoBehaviour
 
                 if (selectedArrow != 0)
                 {
-                    int i = PlayerPrefs.GetInt("ArrowLock" + selectedArrow, 0);
-                    print(i);
-                    if (i == 1)
+                    int arrowLock = PlayerPrefs.GetInt("ArrowLock" + selectedArrow, 0);
+                    print(arrowLock);
+                    if (arrowLock == 1)
                     {
                         BuyOrSelectArrowButtons[0].SetActive(false);
                         BuyOrSelectArrowButtons[1].SetActive(true);
@@ -573,8 +573,8 @@ public class SoundManager : MonoBehaviour
                 if (selectedArrow != 0)
                 {
                     print(selectedArrow);
-                    int i = PlayerPrefs.GetInt("ArrowLock" + selectedArrow, 0);
-                    if (i == 1)
+                    int arrowLock = PlayerPrefs.GetInt("ArrowLock" + selectedArrow, 0);
+                    if (arrowLock == 1)
 
                     {
                         BuyOrSelectArrowButtons[0].SetActive(false);
@@ -610,8 +610,8 @@ public class SoundManager : MonoBehaviour
                 disableObject(bows, selectedBow);
                 if (selectedBow != 0)
                 {
-                    int i = PlayerPrefs.GetInt("BowLock" + selectedBow, 0);
-                    if (i == 1)
+                    int bowLock = PlayerPrefs.GetInt("BowLock" + selectedBow, 0);
+                    if (bowLock == 1)
                     {
                         BuyOrSellBowButtons[0].SetActive(false);
                         BuyOrSellBowButtons[1].SetActive(true);
@@ -639,8 +639,8 @@ public class SoundManager : MonoBehaviour
                 disableObject(bows, selectedBow);
                 if (selectedBow != 0)
                 {
-                    int i = PlayerPrefs.GetInt("BowLock" + selectedBow, 0);
-                    if (i == 1)
+                    int bowLock = PlayerPrefs.GetInt("BowLock" + selectedBow, 0);
+                    if (bowLock == 1)
                     {
                         BuyOrSellBowButtons[0].SetActive(false);
                         BuyOrSellBowButtons[1].SetActive(true);
