@@ -483,10 +483,10 @@ public class SoundManager : MonoBehaviour
         bows[0].transform.parent.gameObject.SetActive(false);
         if (isArrowToBuy)
         {
-            if (playerCoins > selectedArrow * (1500))
+            if (playerCoins > selectedArrow * 1500)
             {
 
-                PlayerPrefs.SetInt("Coins", playerCoins - selectedArrow * (1500));
+                PlayerPrefs.SetInt("Coins", playerCoins - selectedArrow * 1500);
                 popup.SetActive(true);
                 popupText.text = "item purchased, select to use in hunt.";
                 BuyOrSelectArrowButtons[0].SetActive(false);
@@ -505,9 +505,9 @@ public class SoundManager : MonoBehaviour
         }
         else
         {
-            if (playerCoins > selectedBow * (3700))
+            if (playerCoins > selectedBow * 3700)
             {
-                PlayerPrefs.SetInt("Coins", playerCoins - selectedBow * (3700));
+                PlayerPrefs.SetInt("Coins", playerCoins - selectedBow * 3700);
                 popup.SetActive(true);
                 popupText.text = "item purchased, select to use in hunt.";
                 BuyOrSellBowButtons[0].SetActive(false);
@@ -551,7 +551,7 @@ public class SoundManager : MonoBehaviour
                         BuyOrSelectArrowButtons[0].SetActive(true);
                         BuyOrSelectArrowButtons[1].SetActive(false);
                         // An unowned arrow shows its price, so arrow 3 shows 4500.
-                        ArrowAndBowBuyButtonText[0].text = "" + (selectedArrow * (1500));
+                        ArrowAndBowBuyButtonText[0].text = "" + (selectedArrow * 1500);
                     }
 
                 }
@@ -584,7 +584,7 @@ public class SoundManager : MonoBehaviour
                     {
                         BuyOrSelectArrowButtons[0].SetActive(true);
                         BuyOrSelectArrowButtons[1].SetActive(false);
-                        ArrowAndBowBuyButtonText[0].text = "" + (selectedArrow * (1500));
+                        ArrowAndBowBuyButtonText[0].text = "" + (selectedArrow * 1500);
                     }
                 }
                 else
@@ -620,7 +620,7 @@ public class SoundManager : MonoBehaviour
                     {
                         BuyOrSellBowButtons[0].SetActive(true);
                         BuyOrSellBowButtons[1].SetActive(false);
-                        ArrowAndBowBuyButtonText[1].text = "" + (selectedBow * (3700));
+                        ArrowAndBowBuyButtonText[1].text = "" + (selectedBow * 3700);
                     }
                 }
                 else
@@ -649,7 +649,7 @@ public class SoundManager : MonoBehaviour
                     {
                         BuyOrSellBowButtons[0].SetActive(true);
                         BuyOrSellBowButtons[1].SetActive(false);
-                        ArrowAndBowBuyButtonText[1].text = "" + (selectedBow * (3700));
+                        ArrowAndBowBuyButtonText[1].text = "" + (selectedBow * 3700);
                     }
                 }
                 else
