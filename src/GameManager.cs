@@ -745,7 +745,6 @@ public class GameManager : MonoBehaviour
     }
 
 
-    #region New Implementation
     public void ArrowAddNotifier()
     {
         AddOrMissText.text = "+1 Arrow";
@@ -771,6 +770,5 @@ public class GameManager : MonoBehaviour
     }
 
 
-    #endregion
 
 }
