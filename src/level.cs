@@ -41,7 +41,6 @@ public class level : MonoBehaviour {
         _GM.arrowsCount = NumberOfArrows;
         _GM.highScore = HighScore;
         _GM.targetScore = TargetScore;
-		_GM.arrowsCount = NumberOfArrows;
 		_GM.helpDescription = Description;
         _GM.BullsEye = BullsEyeRequired;
         _GM.dontMiss = DontMissRequired;
