@@ -499,10 +499,10 @@ public class GameManager : MonoBehaviour
     {
         setMissionArray();
 
-        int selectedBowIndex = PlayerPrefs.GetInt("selectedPlayer", 0);
-        // The saved bow index must be inside _PBs. That bow is the only one activated here.
-        _PBs[selectedBowIndex].gameObject.SetActive(true);
-        _PB = _PBs[selectedBowIndex];
+        int selectedPlayer = PlayerPrefs.GetInt("selectedPlayer", 0);
+        // The saved player index must be inside _PBs. That player is the only one activated here.
+        _PBs[selectedPlayer].gameObject.SetActive(true);
+        _PB = _PBs[selectedPlayer];
     }
 
 
