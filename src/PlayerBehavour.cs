@@ -38,7 +38,7 @@ public class PlayerBehavour : MonoBehaviour {
 
     Rect _rect = new Rect(Screen.width * 0.2f, 0, Screen.width * 0.6f, Screen.height);
 
-    private int randomNumber = 1;
+    private int releaseCounter = 1;
     public void setupArrowsAndBows()
     {
         playerArrow = PlayerPrefs.GetInt("PlayerArrow", 0);
@@ -138,8 +138,8 @@ public class PlayerBehavour : MonoBehaviour {
         Time.timeScale = .001f;
 
         // Starts at 1, so the effect shows on the 3rd, 7th, 11th release.
-        randomNumber++;
-        if (randomNumber % 4 == 0)
+        releaseCounter++;
+        if (releaseCounter % 4 == 0)
         {
             throwArrow.transform.Find("GameObject").GetChild(0).gameObject.SetActive(true);            
         }
