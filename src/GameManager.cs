@@ -404,7 +404,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void GameOver()
     {
-        int perFixReward = 0;
+        int reward = 0;
         int scoreStars = 0;
 
         isGamePlay = false;
@@ -421,13 +421,13 @@ public class GameManager : MonoBehaviour
             scoreStars++;
             GameOverTitleText.text = "Passed!";
             GameOverSuccessScore.text = score.ToString();
-            perFixReward = _lvl.cashReward;//  + coins updating
+            reward = _lvl.cashReward;//  + coins updating
 
 
             if (bullseyecount >= _lvl.BullsEyeRequired)
             {
                 GameOverBullseyeRequiredImage.sprite = StarOffOnSprites[1];
-                perFixReward = perFixReward + 50;
+                reward = reward + 50;
                 scoreStars++;
             }
             else
@@ -437,7 +437,7 @@ public class GameManager : MonoBehaviour
             if (missedArrows <= _lvl.DontMissRequired)
             {
                 GameOverDontMissRequiredImage.sprite = StarOffOnSprites[1];
-                perFixReward = perFixReward + 50;
+                reward = reward + 50;
                 scoreStars++;
             }
             else
@@ -490,8 +490,8 @@ public class GameManager : MonoBehaviour
 
         // Adds to the saved balance, so coins spent or gained since the menu was shown count. A
         // fail adds 0.
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 300) + perFixReward);
-        GameOverRewardText.text = perFixReward.ToString();
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 300) + reward);
+        GameOverRewardText.text = reward.ToString();
     }
 
     // Use this for initialization
